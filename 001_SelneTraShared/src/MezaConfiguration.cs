@@ -1,0 +1,41 @@
+using System;
+
+namespace SelneTra.Shared
+{
+    public class MezaConfiguration
+    {
+        public MezaConfiguration() { }
+
+        public MezaConfiguration(string merchantid, string mezaTerminalID,
+            string invoiceId, double amount,string secureHash)
+        {
+            Merchantid = merchantid;
+            MezaTerminalID = mezaTerminalID;
+            InvoiceID = invoiceId;
+            // The cast truncates toward zero rather than rounding, so 12.345 becomes 1234
+            // piasters.
+            AmountInPiasters = (int)(amount * 100);
+            Amount = amount;
+            // DateTime.Now is read twice, so the expiry is twenty minutes after a slightly later
+            // local instant than TrxDateTime.
+            TrxDateTime = DateTime.Now;
+            ExpirationDateTime = DateTime.Now.AddMinutes(20);
+            SecureHash = secureHash;
+        }
+        public string Merchantid { get; set; }
+        public string InvoiceID { get; set; }
+        public string MezaTerminalID { get; set; }
+        public double Amount { get; set; }
+        public int AmountInPiasters { get; set; }
+        public DateTime TrxDateTime { get; set; }
+        public DateTime ExpirationDateTime { get; set; }
+        public string SecureHash { get; set; }
+
+        /// <summary>
+        /// "hh" is the 12-hour clock with no AM/PM marker, so 14:05:09 and 02:05:09 on the same day
+        /// give the same string.
+        /// </summary>
+        public string TrxDateTimeFormated => TrxDateTime.ToString("yyyyMMddhhmmss");
+        public string ExpirationDateTimeFormated => ExpirationDateTime.ToString("yyyyMMddhhmmss");
+    }
+}

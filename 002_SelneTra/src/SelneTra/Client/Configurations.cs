@@ -1,0 +1,32 @@
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Configuration;
+using SelneTra.Client.Services;
+using Services.Shared.Models.Providers;
+
+namespace SelneTra.Client;
+
+public static class Configurations
+{
+
+    public static IServiceCollection AddPaymentSettings(this IServiceCollection services, IConfiguration configuration)
+    {
+
+        var paymentServiceSetting = new PaymentServiceSetting
+        {
+            ApiBaseUrl = configuration.GetValue<string>("PaymentServiceSetting:ApiBaseUrl"),
+            ApiOperation = configuration.GetValue<string>("PaymentServiceSetting:ApiOperation"),
+            ApiPassword = configuration.GetValue<string>("PaymentServiceSetting:ApiPassword"),
+            ApiUsername = configuration.GetValue<string>("PaymentServiceSetting:ApiUsername"),
+            CreateSessionRequestEP = configuration.GetValue<string>("PaymentServiceSetting:CreateSessionRequestEP"),
+            InteractioOperation = configuration.GetValue<string>("PaymentServiceSetting:InteractioOperation"),
+            MerchantID = configuration.GetValue<string>("PaymentServiceSetting:MerchantID"),
+            MezaMerchantID = configuration.GetValue<string>("PaymentServiceSetting:MezaMerchantID"),
+            MezaMerchantKey = configuration.GetValue<string>("PaymentServiceSetting:MezaMerchantKey"),
+            MezaTerminalID = configuration.GetValue<string>("PaymentServiceSetting:MezaTerminalID"),
+            PaymentFees = configuration.GetValue<double>("PaymentServiceSetting:PaymentFees"),
+
+        };
+        services.AddSingleton(paymentServiceSetting);
+        return services;
+    }
+}
