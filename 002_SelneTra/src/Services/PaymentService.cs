@@ -1,5 +1,5 @@
 using SelneTra.Shared;
-using SelneTra.Shared.ApplicationsConses;
+using static SelneTra.Shared.ApplicationsConses;
 using Services.Shared.Models.CommunicationsParameters;
 using Services.Shared.Models.Data;
 using Services.Shared.Models.DTOs;
