@@ -66,8 +66,8 @@ public partial class Index : ComponentBase
         builder.AddAttribute(18, "class", "search-input border-rounded-15 form-control");
         builder.AddAttribute(19, "placeholder", "NNNN/NN");
         builder.AddAttribute(20, "value", BindConverter.FormatValue(searchValue));
-        builder.AddAttribute(21, "onchange", EventCallback.Factory.CreateBinder(this, value => searchValue = value, searchValue));
-        // This tells the renderer that the onchange binder keeps "value" current. Re-rendering
+        builder.AddAttribute(21, "oninput", EventCallback.Factory.CreateBinder(this, value => searchValue = value, searchValue));
+        // This tells the renderer that the oninput binder keeps "value" current. Re-rendering
         // then does not overwrite what the user has typed in the box.
         builder.SetUpdatesAttributeName("value");
         builder.AddAttribute(22, CssScope);
