@@ -2,7 +2,6 @@
 // serve: the two extension methods that Program.cs calls, handed on to Serilog.Sinks.Console and
 // Serilog.Sinks.Seq.
 using System.Runtime.InteropServices.JavaScript;
-using System.Runtime.Versioning;
 using Serilog.Configuration;
 using Serilog.Core;
 using Serilog.Sinks.SystemConsole.Themes;
@@ -20,7 +19,6 @@ namespace Serilog
         /// <summary>
         /// Posts the events to the page's own origin, which may lower or raise the level switch.
         /// </summary>
-        [SupportedOSPlatform("browser")]
         public static LoggerConfiguration BrowserHttp(this LoggerSinkConfiguration sinkConfiguration,
             LoggingLevelSwitch controlLevelSwitch = null)
         {
