@@ -353,8 +353,7 @@ public partial class Index : ComponentBase
 
         if (res.Success)
         {
-            // The receipt is opened without an InvRef query, unlike the paid-invoice path at 228.
-            navManager.NavigateTo("/InvoiceReceipt", false, false);
+            navManager.NavigateTo("/InvoiceReceipt?InvRef=" + invoice.InvoiceNumber, false, false);
         }
     }
 }
