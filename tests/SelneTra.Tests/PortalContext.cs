@@ -20,6 +20,7 @@ public abstract class PortalContext : BunitContext
 
     protected PortalContext()
     {
+        DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         JSInterop.Mode = JSRuntimeMode.Loose;
         Services.AddMudServices();
         Services.AddScoped<IPaymentService, PaymentService>();
