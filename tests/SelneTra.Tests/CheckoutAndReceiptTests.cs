@@ -1,6 +1,7 @@
 using System.Text.Json;
 using Bunit;
 using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
 using SelneTra.Client.Pages;
 using SelneTra.Shared;
 using Services.Shared.Models.CommunicationsParameters;
@@ -56,13 +57,12 @@ public class CheckoutAndReceiptTests : PortalContext
     public async Task GatewayOutcomesPayOnceAndCancelGoesBack()
     {
         var index = Render<Index>();
-        var navigation = Services.GetService(typeof(NavigationManager)) as NavigationManager;
         var invoice = new InvoicePay { InvoiceNumber = "12/3456", Amount = 150.5, CashID = 1001 };
 
         await index.InvokeAsync(() => index.Instance.PayInvoice(invoice));
         Assert.EndsWith("/InvoiceReceipt?InvRef=12/3456", Uri);
 
-        navigation!.NavigateTo("/VisaMaster?InvoiceNumber=12/3456");
+        Services.GetRequiredService<NavigationManager>().NavigateTo("/VisaMaster?InvoiceNumber=12/3456");
         await index.InvokeAsync(() => index.Instance.PayInvoice(invoice));
         Assert.EndsWith("/VisaMaster?InvoiceNumber=12/3456", Uri);
 
