@@ -15,13 +15,11 @@ public static class Configurations
         {
             ApiBaseUrl = configuration.GetValue<string>("PaymentServiceSetting:ApiBaseUrl"),
             ApiOperation = configuration.GetValue<string>("PaymentServiceSetting:ApiOperation"),
-            ApiPassword = configuration.GetValue<string>("PaymentServiceSetting:ApiPassword"),
             ApiUsername = configuration.GetValue<string>("PaymentServiceSetting:ApiUsername"),
             CreateSessionRequestEP = configuration.GetValue<string>("PaymentServiceSetting:CreateSessionRequestEP"),
             InteractioOperation = configuration.GetValue<string>("PaymentServiceSetting:InteractioOperation"),
             MerchantID = configuration.GetValue<string>("PaymentServiceSetting:MerchantID"),
             MezaMerchantID = configuration.GetValue<string>("PaymentServiceSetting:MezaMerchantID"),
-            MezaMerchantKey = configuration.GetValue<string>("PaymentServiceSetting:MezaMerchantKey"),
             MezaTerminalID = configuration.GetValue<string>("PaymentServiceSetting:MezaTerminalID"),
             PaymentFees = configuration.GetValue<double>("PaymentServiceSetting:PaymentFees"),
 

@@ -37,6 +37,7 @@ async function payFor(invoiceNumber, option) {
 }
 
 test('a card payment completed by the gateway opens a printable Paid receipt', async () => {
+    assert.doesNotMatch(await (await fetch(portal + 'appsettings.json')).text(), /MezaMerchantKey|ApiPassword/);
     await page.goto(portal);
     await page.evaluate(() => {
         const configure = window.configureMasterCard;
