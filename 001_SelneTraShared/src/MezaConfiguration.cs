@@ -12,9 +12,7 @@ namespace SelneTra.Shared
             Merchantid = merchantid;
             MezaTerminalID = mezaTerminalID;
             InvoiceID = invoiceId;
-            // The cast truncates toward zero rather than rounding, so 12.345 becomes 1234
-            // piasters.
-            AmountInPiasters = (int)(amount * 100);
+            AmountInPiasters = (int)Math.Round(amount * 100);
             Amount = amount;
             // DateTime.Now is read twice, so the expiry is twenty minutes after a slightly later
             // local instant than TrxDateTime.
@@ -31,11 +29,7 @@ namespace SelneTra.Shared
         public DateTime ExpirationDateTime { get; set; }
         public string SecureHash { get; set; }
 
-        /// <summary>
-        /// "hh" is the 12-hour clock with no AM/PM marker, so 14:05:09 and 02:05:09 on the same day
-        /// give the same string.
-        /// </summary>
-        public string TrxDateTimeFormated => TrxDateTime.ToString("yyyyMMddhhmmss");
-        public string ExpirationDateTimeFormated => ExpirationDateTime.ToString("yyyyMMddhhmmss");
+        public string TrxDateTimeFormated => TrxDateTime.ToString("yyyyMMddHHmmss");
+        public string ExpirationDateTimeFormated => ExpirationDateTime.ToString("yyyyMMddHHmmss");
     }
 }

@@ -7,16 +7,16 @@ public class SharedRulesTests
     [Fact]
     public void MezaConfigurationKeepsAmountInWholePiastersAndExpiresTwentyMinutesLater()
     {
-        var configuration = new MezaConfiguration("merchant", "terminal", "ME_123456", 12.345, "hash");
+        var configuration = new MezaConfiguration("merchant", "terminal", "ME_123456", 0.29, "hash");
 
-        Assert.Equal(1234, configuration.AmountInPiasters);
-        Assert.Equal(12.345, configuration.Amount);
+        Assert.Equal(29, configuration.AmountInPiasters);
+        Assert.Equal(0.29, configuration.Amount);
         Assert.InRange(configuration.ExpirationDateTime - configuration.TrxDateTime,
             TimeSpan.FromMinutes(20), TimeSpan.FromMinutes(20.1));
     }
 
     [Fact]
-    public void MezaConfigurationFormatsItsTimesOnTheTwelveHourClock()
+    public void MezaConfigurationFormatsItsTimesOnTheTwentyFourHourClock()
     {
         var configuration = new MezaConfiguration
         {
@@ -24,7 +24,7 @@ public class SharedRulesTests
             ExpirationDateTime = new DateTime(2026, 1, 2, 9, 25, 9)
         };
 
-        Assert.Equal("20260102020509", configuration.TrxDateTimeFormated);
+        Assert.Equal("20260102140509", configuration.TrxDateTimeFormated);
         Assert.Equal("20260102092509", configuration.ExpirationDateTimeFormated);
     }
 }
