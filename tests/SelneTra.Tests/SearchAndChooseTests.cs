@@ -1,3 +1,4 @@
+using System.Globalization;
 using Bunit;
 using Microsoft.AspNetCore.Components.Web;
 using Index = SelneTra.Client.Pages.Index;
@@ -48,8 +49,10 @@ public class SearchAndChooseTests : PortalContext
     [Fact]
     public void ChoosingAnOptionEnablesPayAndEachGatewayHasItsPage()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         var index = Search("12/3456");
         index.WaitForAssertion(() => Assert.True(index.Find("button.p-3").HasAttribute("disabled")));
+        index.Find("input").Input("34/5678");
 
         index.Find("#meza").Click();
         Assert.Contains("payment-option-img-selected", index.Find("#meza").ClassName);

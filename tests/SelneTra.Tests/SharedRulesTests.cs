@@ -1,4 +1,6 @@
+using System.Globalization;
 using SelneTra.Shared;
+using static SelneTra.Shared.ApplicationsConses;
 
 namespace SelneTra.Tests;
 
@@ -26,5 +28,14 @@ public class SharedRulesTests
 
         Assert.Equal("20260102140509", configuration.TrxDateTimeFormated);
         Assert.Equal("20260102092509", configuration.ExpirationDateTimeFormated);
+    }
+
+    [Fact]
+    public void MezaConfigurationRouteKeepsTheAmountInvariantWhateverTheCulture()
+    {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+
+        Assert.Equal("api/payments/MezaConfiguration?amount=150.5&invoiceid=ME_123456",
+            ServerApis.GetMezaConfiguration(new CreateMezaConfigurationDto { Amount = 150.5, InvoiceID = "ME_123456" }));
     }
 }

@@ -129,7 +129,7 @@ public partial class Index : ComponentBase
                 builder.OpenElement(72, "p");
                 builder.AddAttribute(73, "class", "text-dark fs-5");
                 builder.AddAttribute(74, CssScope);
-                builder.AddContent(75, searchValue);
+                builder.AddContent(75, newInvoice.InvoiceNumber);
                 builder.CloseElement();
                 builder.CloseElement();
                 OpenDiv(builder, 76, "col-6");
@@ -292,9 +292,9 @@ public partial class Index : ComponentBase
         // Only "meza" goes to its own page. Every other option, such as "mastercard" or "visa",
         // goes to the VisaMaster page, and PayType carries the chosen option.
         if(selectedPaymentOption == "meza")
-            navManager.NavigateTo($"/meza?InvoiceNumber={searchValue}&Amount={newInvoice!.Amount}&CashID={newInvoice!.CashID}&PayType={selectedPaymentOption}", false, false);
+            navManager.NavigateTo(FormattableString.Invariant($"/meza?InvoiceNumber={newInvoice!.InvoiceNumber}&Amount={newInvoice!.Amount}&CashID={newInvoice!.CashID}&PayType={selectedPaymentOption}"), false, false);
         else
-            navManager.NavigateTo($"/VisaMaster?InvoiceNumber={searchValue}&Amount={newInvoice!.Amount}&CashID={newInvoice!.CashID}&PayType={selectedPaymentOption}", false, false);
+            navManager.NavigateTo(FormattableString.Invariant($"/VisaMaster?InvoiceNumber={newInvoice!.InvoiceNumber}&Amount={newInvoice!.Amount}&CashID={newInvoice!.CashID}&PayType={selectedPaymentOption}"), false, false);
     }
     /// <summary>
     /// This returns an empty string for every option that is not selected, which leaves the class
