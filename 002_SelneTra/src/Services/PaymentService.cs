@@ -32,12 +32,12 @@ namespace SelneTra.Client.Services
             {
                 return await HttpClient.GetFromJsonAsync<SinglePageResponse<PaidInvoice>>(ServerApis.GetPaid(invoiceId));
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // Any exception, including a network failure or a non-JSON body, is reported as
-                // this same failed response with status 400. Callers such as InvoiceReceipt only
-                // check Success and Data, so a failed call and an unknown invoice look the same.
-                return new SinglePageResponse<PaidInvoice> { Success = false, StatusCode = 400 };
+                // a failed response with status 400 that carries the exception in Error. Callers
+                // such as InvoiceReceipt only check Success and Data, so they show both as not found.
+                return new SinglePageResponse<PaidInvoice> { Success = false, StatusCode = 400, Error = ex };
             }
         }
 
@@ -56,12 +56,13 @@ namespace SelneTra.Client.Services
             {
                 return await HttpClient.GetFromJsonAsync<SinglePageResponse<InvoicePay>>(ServerApis.GetInvoice(invoiceId));
             }
-            catch
+            catch (Exception ex)
             {
                 return new SinglePageResponse<InvoicePay>
                 {
                     Success = false,
-                    StatusCode = 400
+                    StatusCode = 400,
+                    Error = ex
                 };
             }
         }
