@@ -325,7 +325,7 @@ public partial class Index : ComponentBase
     /// <summary>
     /// This can be called from script. Clearing first means only this message is left on screen.
     /// </summary>
-    [JSInvokableAttribute]
+    [JSInvokable]
     public async Task ShowError(string message)
     {
         Snackbar.Clear();
@@ -334,19 +334,19 @@ public partial class Index : ComponentBase
     /// <summary>
     /// This behaves like ShowError but uses Info severity.
     /// </summary>
-    [JSInvokableAttribute]
+    [JSInvokable]
     public async Task ShowInfo(string message)
     {
         Snackbar.Clear();
         Snackbar.Add(message, Severity.Info);
     }
-    [JSInvokableAttribute]
+    [JSInvokable]
     public async Task CancelPayment()
     {
         navManager.NavigateTo("/", false, false);
     }
 
-    [JSInvokableAttribute]
+    [JSInvokable]
     public async Task PayInvoice(InvoicePay invoice)
     {
         var res = await PaymentService.PayInvoice(invoice);
