@@ -216,9 +216,9 @@ public partial class Index : ComponentBase
         builder.OpenElement(0, "img");
         builder.AddAttribute(1, "src", src);
         builder.AddAttribute(2, "id", id);
-        // Each cssClass argument ends with a space, so the selected class returned by StyleIMage
+        // Each cssClass argument ends with a space, so the selected class returned by StyleImage
         // is appended as a separate class name.
-        builder.AddAttribute(3, "class", cssClass + StyleIMage(option));
+        builder.AddAttribute(3, "class", cssClass + StyleImage(option));
         builder.AddAttribute(4, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SetPaymentOption(option)));
         builder.AddAttribute(5, CssScope);
         builder.CloseElement();
@@ -300,7 +300,7 @@ public partial class Index : ComponentBase
     /// This returns an empty string for every option that is not selected, which leaves the class
     /// list unchanged.
     /// </summary>
-    private string StyleIMage(string option)
+    private string StyleImage(string option)
     {
         if (option == selectedPaymentOption)
             return "payment-option-img-selected";
