@@ -1,5 +1,5 @@
 using SelneTra.Shared;
-using static SelneTra.Shared.ApplicationsConses;
+using static SelneTra.Shared.ApplicationConstants;
 using Services.Shared.Models.CommunicationsParameters;
 using Services.Shared.Models.Data;
 using Services.Shared.Models.DTOs;

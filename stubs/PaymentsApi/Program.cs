@@ -1,6 +1,6 @@
 // Stand-in for the payments API server that the client was written against (not part of this
 // code). It serves the built client on its own origin, answers the routes of
-// ApplicationsConses.ServerApis from the invoices in invoices.json (kept in memory, so a payment
+// ApplicationConstants.ServerApis from the invoices in invoices.json (kept in memory, so a payment
 // lasts until the server stops), prints what the client's log sink posts, and serves the gateway
 // stand-ins under gateway/.
 using System.ComponentModel.DataAnnotations;

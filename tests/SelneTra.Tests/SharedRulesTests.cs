@@ -1,6 +1,6 @@
 using System.Globalization;
 using SelneTra.Shared;
-using static SelneTra.Shared.ApplicationsConses;
+using static SelneTra.Shared.ApplicationConstants;
 
 namespace SelneTra.Tests;
 

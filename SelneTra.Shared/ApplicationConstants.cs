@@ -2,7 +2,7 @@ using System;
 
 namespace SelneTra.Shared
 {
-    public static class ApplicationsConses
+    public static class ApplicationConstants
     {
         public static class ServerApis
         {
