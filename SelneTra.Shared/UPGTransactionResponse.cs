@@ -4,7 +4,7 @@ namespace SelneTra.Shared
     /// Gateway transaction result; Success and IsPaid are separate flags, so a successful call can
     /// still report an unpaid invoice.
     /// </summary>
-    public class UPGTransactionRespone
+    public class UPGTransactionResponse
     {
         public string Message { get; set; }
         public bool Success { get; set; }
